@@ -1,0 +1,14 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public enum ControlState
+{
+		WaitingForFirstTouch,
+		WaitingForSecondTouch,
+		MovingCharacter,
+		WaitingForMovement,
+		ZoomingCamera,
+		RotatingCamera,
+		WaitingForNoFingers
+}
