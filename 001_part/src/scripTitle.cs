@@ -458,5 +458,6 @@ public class scripTitle : MonoBehaviour {
 
     public virtual void flurryEvent(string n) {
         flurryInit flurryScript = ((flurryInit) GameObject.Find("Flurry").GetComponent(typeof(flurryInit)));
+        flurryScript.logEvent(n);
     }
 }
