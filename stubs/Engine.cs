@@ -37,8 +37,9 @@ namespace UnityEngine
 			AddComponent<Transform>();
 		}
 
+		// false too when a parent is hidden
 		public bool active {
-			get { return activeSelf; }
+			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.active); }
 			set {
 				if (value != activeSelf) Host.Write((value ? "show " : "hide ") + name);
 				activeSelf = value;
@@ -70,7 +71,7 @@ namespace UnityEngine
 
 		// active objects only, as Unity's
 		public static GameObject Find (string name) {
-			foreach (GameObject go in Host.objects) if (go.activeSelf && go.name == name) return go;
+			foreach (GameObject go in Host.objects) if (go.active && go.name == name) return go;
 			return null;
 		}
 	}
@@ -97,6 +98,7 @@ namespace UnityEngine
 	public class Transform : Component
 	{
 		public Vector3 position;
+		public Transform parent;
 	}
 
 	public class Renderer : Component

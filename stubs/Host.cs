@@ -85,8 +85,10 @@ namespace UnityEngine
 			mouse = new Vector3(x, y, 0);
 		}
 
-		// calls a public method of the scene's first script that has one, as a UI button does
+		// calls a public method of the scene's first script that has one, as a UI button does;
+		// no input reaches a scene before its scripts have started
 		public static bool Call (string method) {
+			start();
 			foreach (MonoBehaviour b in behaviours()) {
 				MethodInfo m = b.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
 				if (m != null && m.DeclaringType.Assembly != typeof(Host).Assembly) {
@@ -103,11 +105,7 @@ namespace UnityEngine
 
 		public static void Frame () {
 			frame++;
-			foreach (MonoBehaviour b in starting.ToArray()) {
-				if (b && !b.gameObject.active) continue;
-				starting.Remove(b);
-				if (b) send(b, "Start");
-			}
+			start();
 			foreach (MonoBehaviour b in behaviours()) if (b && !starting.Contains(b)) send(b, "Update");
 			foreach (Routine r in routines.ToArray()) {
 				if (!r.owner) routines.Remove(r);
@@ -118,6 +116,14 @@ namespace UnityEngine
 				Load(pending);
 			}
 			mouseWasDown = mouseDown;
+		}
+
+		static void start () {
+			foreach (MonoBehaviour b in starting.ToArray()) {
+				if (b && !b.gameObject.active) continue;
+				starting.Remove(b);
+				if (b) send(b, "Start");
+			}
 		}
 
 		internal static void Added (Component c) {
