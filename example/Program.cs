@@ -28,7 +28,7 @@ public static class Program
 					Host.network = word[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 					continue;
 				}
-				if (Application.loadedLevelName == null) Host.Begin("Title");
+				if (Application.loadedLevelName == null) Host.Load("Title");
 				command(word);
 			} catch (Exception e) {
 				Console.Error.WriteLine(line + ": " + e.Message);
@@ -69,9 +69,10 @@ public static class Program
 		}
 	}
 
-	// the buy popup's buttons answer only while it shows
+	// the popups' buttons answer only while they show: buy and restore, and the link icons
 	static bool shown (string method) {
 		string button = method == "butBuy" ? "buttonBuy" : method == "butRestore" ? "buttonRestore" : null;
+		if (method.Length == 5 && method.StartsWith("link")) button = "icon" + method[4];
 		return button == null || GameObject.Find(button);
 	}
 

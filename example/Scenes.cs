@@ -43,7 +43,7 @@ public static class Scenes
 		t.bgmObjectHide = music("bgmHide");
 		t.clickAudio = asset<AudioClip>("click");
 		t.playAudio = asset<AudioClip>("play");
-		for (int i = 1; i <= 7; i++) animated("icon" + i, 0, 0);
+		for (int i = 1; i <= 7; i++) animated("icon" + i, 0, 0).transform.parent = t.linkPU.transform;
 
 		// the tabs: PSG at screen 270,96 and game at 810,96 on the 1080 x 1920 screen
 		GameObject psg = tab("PSG", -1.40625f);
@@ -66,10 +66,10 @@ public static class Scenes
 		nagaoshi_en nagaoshi = sprite("nagaoshi").AddComponent<nagaoshi_en>();
 		nagaoshi.Jp_nagaoshi = asset<Sprite>("nagaoshi_jp");
 		nagaoshi.En_nagaoshi = asset<Sprite>("nagaoshi_en");
-		rendered("background").AddComponent<SystemLanguageMaterial>().BackGroundMaterial_EN = asset<Material>("background_en");
-		rendered("buyBoard").AddComponent<SystemLanguageSetting>().BackGroundTexture_EN = asset<Texture>("buyBoard_en");
-		rendered("linkBoard").AddComponent<part2::SystemLanMat>().BackGroundTexture_EN = asset<Material>("linkBoard_en");
-		rendered("errorBoard").AddComponent<part2::SystemLanTex>().BackGroundTexture_EN = asset<Texture>("errorBoard_en");
+		rendered("background", asset<Material>("background")).AddComponent<SystemLanguageMaterial>().BackGroundMaterial_EN = asset<Material>("background_en");
+		rendered("buyBoard", asset<Material>("buyBoard")).AddComponent<SystemLanguageSetting>().BackGroundTexture_EN = asset<Texture>("buyBoard_en");
+		rendered("linkBoard", asset<Material>("linkBoard")).AddComponent<part2::SystemLanMat>().BackGroundTexture_EN = asset<Material>("linkBoard_en");
+		rendered("errorBoard", asset<Material>("errorBoard")).AddComponent<part2::SystemLanTex>().BackGroundTexture_EN = asset<Texture>("errorBoard_en");
 	}
 
 	static void basic () {
@@ -77,7 +77,7 @@ public static class Scenes
 		s.cameraObj = animated("Main Camera", 0, 0);
 		s.fingerObj = animated("finger", 0, 0);
 		s.monsterMat = assets<Material>("monster", 24);
-		s.pictureObject = picture(s.monsterMat[0]);
+		s.pictureObject = rendered("picture", s.monsterMat[0]);
 		s.camera01string = "camera01";
 		s.camera02string = "camera02";
 		s.textBaObj = obj("textBa", true);
@@ -99,7 +99,7 @@ public static class Scenes
 		s.cameraObj = animated("Main Camera", 0, 0);
 		s.fingerObj = animated("finger", 0, 0);
 		s.monsterMat = assets<Material>("monster", 20);
-		s.pictureObject = picture(s.monsterMat[0]);
+		s.pictureObject = rendered("picture", s.monsterMat[0]);
 		s.monsterPart = parts(20);
 		s.camera01string = "camera01";
 		s.camera02string = "camera02";
@@ -165,15 +165,9 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject rendered (string name) {
+	static GameObject rendered (string name, Material material) {
 		GameObject go = obj(name, true);
-		go.AddComponent<Renderer>().material = asset<Material>(name);
-		return go;
-	}
-
-	static GameObject picture (Material first) {
-		GameObject go = obj("picture", true);
-		go.AddComponent<Renderer>().material = first;
+		go.AddComponent<Renderer>().material = material;
 		return go;
 	}
 

@@ -134,10 +134,8 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		string playing;
-		public void Play (string animation) { playing = animation; Host.Write(name + " anim " + animation); }
-		public void Stop () { playing = null; Host.Write(name + " anim stop"); }
-		public bool IsPlaying (string animation) { return playing == animation; }
+		public void Play (string animation) { Host.Write(name + " anim " + animation); }
+		public void Stop () { Host.Write(name + " anim stop"); }
 	}
 
 	public class AudioSource : Behaviour

@@ -15,7 +15,7 @@ namespace UnityEngine
 		public static readonly List<string> output = new List<string>();
 		// also print each line as it is written
 		public static bool echo;
-		// builds the named scene's objects; called by LoadLevel and Begin
+		// builds the named scene's objects, for Load
 		public static Action<string> sceneBuilder;
 
 		public static SystemLanguage language;
@@ -23,9 +23,8 @@ namespace UnityEngine
 		public static int width, height;
 		public static float dpi;
 		public static bool quit;
-		public static Vector3 mouse;
-		public static bool mouseDown;
-		internal static bool mouseWasDown;
+		internal static Vector3 mouse;
+		internal static bool mouseDown, mouseWasDown;
 		internal static readonly List<KeyCode> keys = new List<KeyCode>();
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -71,9 +70,6 @@ namespace UnityEngine
 			output.Add(line);
 			if (echo) Console.WriteLine(line);
 		}
-
-		// the first scene, before the first frame
-		public static void Begin (string scene) { Load(scene); }
 
 		public static void SetKey (KeyCode key, bool down) {
 			keys.Remove(key);
@@ -148,7 +144,8 @@ namespace UnityEngine
 			resume(r);
 		}
 
-		static void Load (string scene) {
+		// builds the scene: the first before the first frame, the others at the end of the frame that loads them
+		public static void Load (string scene) {
 			pending = null;
 			level = scene;
 			Write("scene " + scene);

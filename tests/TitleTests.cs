@@ -139,9 +139,9 @@ public class TitleTests
 
 	[Fact]
 	public void LinkOpensItsStorePage () {
-		List<string> lines = Run.Start("press link3\nwait 0.4");
+		List<string> lines = Run.Start("hold vellerixBut 3.1\npress link3\nwait 0.4");
 		double pressed = lines.At("icon3 anim selectIcon_push");
-		Assert.Equal(pressed, lines.At("sound click"));
+		Assert.Equal(pressed, lines.At("sound click", pressed));
 		Assert.Equal(pressed, lines.At("analytics linkDoko"));
 		Assert.Equal(0.3, lines.At("open https://play.google.com/store/apps/details?id=com.Solvotor.dokokana") - pressed, 3);
 	}
