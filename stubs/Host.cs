@@ -102,7 +102,7 @@ namespace UnityEngine
 		public static void Frame () {
 			frame++;
 			start();
-			foreach (MonoBehaviour b in behaviours()) if (b && !starting.Contains(b)) send(b, "Update");
+			foreach (MonoBehaviour b in behaviours()) if (b) send(b, "Update");
 			foreach (Routine r in routines.ToArray()) {
 				if (!r.owner) routines.Remove(r);
 				else if (time >= r.resumeAt - 0.0001) resume(r);
