@@ -63,6 +63,7 @@ public static class Scenes
 		icon_en iconEn = sprite("PSG_icon").AddComponent<icon_en>();
 		iconEn.En_icon = asset<Sprite>("PSG_icon_en");
 		iconEn.En_nagaoshi = asset<Sprite>("PSG_nagaoshi_en");
+		iconEn.nagaoshi = sprite("PSG_nagaoshi");
 		nagaoshi_en nagaoshi = sprite("nagaoshi").AddComponent<nagaoshi_en>();
 		nagaoshi.Jp_nagaoshi = asset<Sprite>("nagaoshi_jp");
 		nagaoshi.En_nagaoshi = asset<Sprite>("nagaoshi_en");

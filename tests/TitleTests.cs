@@ -192,10 +192,11 @@ public class TitleTests
 
 	[Fact]
 	public void LanguageSwapsSetEnglishArtAndKeepJapanese () {
-		string[] english = { "titleLogo sprite titleLogo_en", "hukidashi_01 sprite hukidashi_en", "PSG_icon sprite PSG_nagaoshi_en", "nagaoshi sprite nagaoshi_en",
+		string[] english = { "titleLogo sprite titleLogo_en", "hukidashi_01 sprite hukidashi_en", "PSG_icon sprite PSG_icon_en", "PSG_nagaoshi sprite PSG_nagaoshi_en", "nagaoshi sprite nagaoshi_en",
 			"background material background_en", "buyBoard texture buyBoard_en", "linkBoard material linkBoard_en", "errorBoard texture errorBoard_en" };
 		List<string> lines = Run.Start("language English\nwait 0.1");
 		foreach (string set in english) Assert.True(lines.Has(set), set);
+		Assert.False(lines.Has("PSG_icon sprite PSG_nagaoshi_en"));
 
 		lines = Run.Start("wait 0.1");
 		foreach (string set in english) Assert.False(lines.Has(set), set);

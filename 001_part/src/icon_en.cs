@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Both sprites go to the same renderer, so En_nagaoshi is the one that remains.
+/// Sets the English icon on this sprite and the English long-press hint on the nagaoshi object.
 /// </summary>
 [System.Serializable]
 public class icon_en : MonoBehaviour {
@@ -9,13 +9,14 @@ public class icon_en : MonoBehaviour {
 	public string LanguageCountry;
 	public Sprite En_icon;
 	public Sprite En_nagaoshi;
+	public GameObject nagaoshi;
 	
 	public virtual void Awake () {
 		LanguageCountry = Application.systemLanguage.ToString();
 		
 		if(LanguageCountry != "Japanese"){
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = En_icon;
-			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = En_nagaoshi;
+			(nagaoshi.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = En_nagaoshi;
 		}
 	}
 	
