@@ -1,13 +1,13 @@
 // The scenes the code loads, built in code: the objects that the scripts find by name, and a blank
 // named placeholder for each object, clip, material, sprite and texture that a script's public
 // field is given.
-extern alias part2;
+extern alias firstpass;
 using UnityEngine;
 
 public static class Scenes
 {
 	public static void Build (string scene) {
-		new GameObject("systemLanguage").AddComponent<part2::SystemLan>();
+		new GameObject("systemLanguage").AddComponent<firstpass::SystemLan>();
 		if (scene == "Title") title();
 		if (scene == "Pbasic") basic();
 		if (scene == "Pshape" || scene == "Pmonster") monster(scene == "Pshape");
@@ -69,8 +69,8 @@ public static class Scenes
 		nagaoshi.En_nagaoshi = asset<Sprite>("nagaoshi_en");
 		rendered("background", asset<Material>("background")).AddComponent<SystemLanguageMaterial>().BackGroundMaterial_EN = asset<Material>("background_en");
 		rendered("buyBoard", asset<Material>("buyBoard")).AddComponent<SystemLanguageSetting>().BackGroundTexture_EN = asset<Texture>("buyBoard_en");
-		rendered("linkBoard", asset<Material>("linkBoard")).AddComponent<part2::SystemLanMat>().BackGroundTexture_EN = asset<Material>("linkBoard_en");
-		rendered("errorBoard", asset<Material>("errorBoard")).AddComponent<part2::SystemLanTex>().BackGroundTexture_EN = asset<Texture>("errorBoard_en");
+		rendered("linkBoard", asset<Material>("linkBoard")).AddComponent<firstpass::SystemLanMat>().BackGroundTexture_EN = asset<Material>("linkBoard_en");
+		rendered("errorBoard", asset<Material>("errorBoard")).AddComponent<firstpass::SystemLanTex>().BackGroundTexture_EN = asset<Texture>("errorBoard_en");
 	}
 
 	static void basic () {
