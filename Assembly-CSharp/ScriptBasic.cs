@@ -270,7 +270,7 @@ public class ScriptBasic : MonoBehaviour
 
 	void Update()
 	{
-		BuckKey ();
+		BackKey ();
 
 		if(touchBool == true)
 		{
@@ -301,7 +301,7 @@ public class ScriptBasic : MonoBehaviour
 	/// <summary>
 	/// バックキー処理負荷軽減用
 	/// </summary>
-	public void BuckKey()
+	public void BackKey()
 	{
 		// Loads Title only on the first frame Escape is down, not on every frame it is held.
 		if (Input.GetKey(KeyCode.Escape))

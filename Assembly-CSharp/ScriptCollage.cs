@@ -248,7 +248,7 @@ public class ScriptCollage : MonoBehaviour
 
 	 void Update()
 	{
-		BuckKey ();
+		BackKey ();
 
 		if(touchBool == true)
 		{
@@ -279,7 +279,7 @@ public class ScriptCollage : MonoBehaviour
 	/// <summary>
 	/// バックキー処理負荷軽減用
 	/// </summary>
-	public void BuckKey()
+	public void BackKey()
 	{
 		// Loads Title only on the first frame Escape is down, not on every frame it is held.
 		if (Input.GetKey(KeyCode.Escape))

@@ -162,7 +162,7 @@ public class ScriptMonster : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update ()
 	{
-		BuckKey ();
+		BackKey ();
 		if(touchBool){
 			deltaTime += Time.deltaTime;
 			
@@ -180,7 +180,7 @@ public class ScriptMonster : MonoBehaviour
 		}		
 	}
 	
-	public virtual void BuckKey ()
+	public virtual void BackKey ()
 	{
 		// EnablePushBackKey makes one held Escape press load the title once rather than every
 		// frame.

@@ -60,7 +60,7 @@ public class scripTitle : MonoBehaviour {
     /// it: any frame without Escape re-arms the flag, the first held frame quits if armed, then
     /// disarms it.
     /// </summary>
-    public virtual void BuckKey()
+    public virtual void BackKey()
     {
         if (Input.GetKey (KeyCode.Escape)) {
             if (EnablePushBackKey)
@@ -184,7 +184,7 @@ public class scripTitle : MonoBehaviour {
     /// frame without it hides the countdown and resets deltaTime to 0.
     /// </summary>
     public virtual void Update () {
-	    BuckKey ();
+	    BackKey ();
 	    if (popupBool) {
 
             if (touchBool) {
