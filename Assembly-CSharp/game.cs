@@ -37,7 +37,7 @@ public class game : MonoBehaviour
 	public virtual void Update ()
     {
 		if (Input.GetMouseButtonDown(0)) {
-			string tapName = other();
+			string tapName = tappedName();
 			Debug.Log ("Hit;" + tapName);
 
 			if (tapName == "game") {
@@ -59,14 +59,14 @@ public class game : MonoBehaviour
 	/// Returns the name of the tapped 2D collider, or an empty string when nothing is under the
 	/// tap.
 	/// </summary>
-	public virtual string other(){
+	public virtual string tappedName(){
 		Debug.Log ("other");
 		Vector2 tapPoint = mainCam.ScreenToWorldPoint(Input.mousePosition);
 		Debug.Log ("tapPoint x;" + tapPoint.x + " y;" + tapPoint.y);
 		Collider2D collider2D = Physics2D.OverlapPoint(tapPoint);
 		
 		// Collider2Dが取れた場合にはその名前を取得し、取れない場合には空文字を代入する
-		string tagStr;
+		string nameStr;
 		if(collider2D){
 			Debug.Log ("other 2");
 		
@@ -80,14 +80,14 @@ public class game : MonoBehaviour
 				// hitオブジェクトの情報は、
 				// RaycastHit2D.collider plus other RaycastHit2D properties
 				Debug.Log ("hit object is " + hit.collider.gameObject.name);
-				tagStr = hit.collider.gameObject.name;
+				nameStr = hit.collider.gameObject.name;
 			}else{
-				tagStr = string.Empty;
+				nameStr = string.Empty;
 			}
 		}else{
-			tagStr = string.Empty;
+			nameStr = string.Empty;
 		}
 		
-		return tagStr;
+		return nameStr;
 	}
 }

@@ -60,7 +60,7 @@ public class icon : MonoBehaviour
 	{
 			// Only the frame of the press counts, so a held touch opens the panel once.
 			if (Input.GetMouseButtonDown(0)) {
-				string tapName = other();
+				string tapName = tappedName();
 				
 				if(tapName == "PSG"){
 					
@@ -99,7 +99,7 @@ public class icon : MonoBehaviour
 		if (Input.GetMouseButton(0)) {
 			
 			if (Input.GetMouseButtonDown(0)) {
-				string tapName = other();
+				string tapName = tappedName();
 				if(tapName == "PSG"){
 					flg = true;
 					timeCount = 0;
@@ -121,13 +121,13 @@ public class icon : MonoBehaviour
 		}
 	}
 	
-	public virtual string other(){
+	public virtual string tappedName(){
 		Vector2 tapPoint = mainCam.ScreenToWorldPoint(Input.mousePosition);
 		
 		Collider2D collider2D = Physics2D.OverlapPoint(tapPoint);
 		
 		// Collider2Dが取れた場合にはその名前を取得し、取れない場合には空文字を代入する
-		string tagStr;
+		string nameStr;
 		//android対応
 		if(collider2D){
 			RaycastHit2D hit = Physics2D.Raycast(tapPoint, -Vector2.up);
@@ -138,16 +138,16 @@ public class icon : MonoBehaviour
 			if (hit){
 				// hitオブジェクトの情報は、
 				// RaycastHit2D.collider plus other RaycastHit2D properties
-				tagStr = hit.collider.gameObject.name;
+				nameStr = hit.collider.gameObject.name;
 			}else{
-				tagStr = string.Empty;
+				nameStr = string.Empty;
 			}
 		}else{
-			tagStr = string.Empty;
+			nameStr = string.Empty;
 		}
 		
 		
 		
-		return tagStr;
+		return nameStr;
 	}
 }
