@@ -70,21 +70,21 @@ public class icon : MonoBehaviour
 					game_active.SetActive(false);
 					
 					//日本語圏のデバイスでは2のような値が入る。
-					int xx = Screen.width;
+					int viewWidth = Screen.width;
 					// Height is 88% of the screen divided by density, e.g. 1920 × 0.88 / 2 = 844
 					// pixels; below density 2 the division is skipped.
-					float yy = Screen.height*0.88f/DisplayMetricsAndroid.Density;
+					float viewHeight = Screen.height*0.88f/DisplayMetricsAndroid.Density;
 					
 					if(DisplayMetricsAndroid.Density < 2){
-						yy = Screen.height*0.88f;
+						viewHeight = Screen.height*0.88f;
 					}
 					
 					LanguageCountry = Application.systemLanguage.ToString();
 					
 					if(LanguageCountry != "Japanese"){
-						EtceteraAndroid.inlineWebViewShow("http://jp.promo-site.example/android_webview_localize_en.html", 0, 0, (int)xx, (int)yy);
+						EtceteraAndroid.inlineWebViewShow("http://jp.promo-site.example/android_webview_localize_en.html", 0, 0, viewWidth, (int)viewHeight);
 					}else{
-						EtceteraAndroid.inlineWebViewShow("http://jp.promo-site.example/android_webview.html?utm_source=Inaiinaibaa&utm_medium=KIDS&utm_campaign=Android", 0, 0, (int)xx, (int)yy);
+						EtceteraAndroid.inlineWebViewShow("http://jp.promo-site.example/android_webview.html?utm_source=Inaiinaibaa&utm_medium=KIDS&utm_campaign=Android", 0, 0, viewWidth, (int)viewHeight);
 					}
 				}
 			}
