@@ -37,7 +37,7 @@ public class scripTitle : MonoBehaviour {
     int countTouch = 0;
     float deltaTime;
 
-    bool cc = false;
+    bool connected = false;
     GameObject cPopObject;
     int purchaseNo;
     int longPush;
@@ -200,8 +200,8 @@ public class scripTitle : MonoBehaviour {
                         // pressBut closes the popup and clears popupBool first, so the purchase
                         // fires once per hold even if the button stays down.
                         pressBut();
-                        cc = checkConnection();
-                        if(cc){
+                        connected = checkConnection();
+                        if(connected){
                             string productName = pNameFunction(purchaseNo);
                             Debug.Log(productName);
                             ((googleIABUI) GameObject.Find("GoogleKit").GetComponent(typeof(googleIABUI))).buyItem(productName);
@@ -213,8 +213,8 @@ public class scripTitle : MonoBehaviour {
                     }else if(longPush==2){
                         Debug.Log("*************RESTORE ITEM******************");
                         pressBut();
-                        cc = checkConnection();
-                        if(cc){
+                        connected = checkConnection();
+                        if(connected){
                             ((googleIABUI) GameObject.Find("GoogleKit").GetComponent(typeof(googleIABUI))).confirmItem();
                         }else{
                             conError.active = true;
@@ -296,8 +296,8 @@ public class scripTitle : MonoBehaviour {
             buyRoot.active = true;
             // Without a connection the popup is closed again after a short delay and the error box
             // is shown instead.
-            cc = checkConnection();
-            if(cc){
+            connected = checkConnection();
+            if(connected){
                 // nothing to do.
             }else{
                 yield return new WaitForSeconds(0.2f);
