@@ -133,10 +133,8 @@ public class scripTitle : MonoBehaviour {
         Debug.Log("------------------butBuy");
         threeSecObj.active = true;
         threeSecObj.transform.position = GameObject.Find("buttonBuy").transform.position;
-        float wide = threeSecObj.transform.position.y + 1.4f;
-		
         Vector3 tempPos = threeSecObj.transform.position;
-        tempPos.y = wide;
+        tempPos.y += 1.4f;
         threeSecObj.transform.position = tempPos;
 
         touchBool = true;
@@ -149,9 +147,8 @@ public class scripTitle : MonoBehaviour {
     public virtual void butRestore() {
         threeSecObj.active = true;
         threeSecObj.transform.position = GameObject.Find("buttonRestore").transform.position;
-        float wide = threeSecObj.transform.position.y + 1.2f;
         Vector3 tempPos = threeSecObj.transform.position;
-        tempPos.y = wide;
+        tempPos.y += 1.2f;
         threeSecObj.transform.position = tempPos;
         touchBool = true;
         longPush = 2;
@@ -263,14 +260,12 @@ public class scripTitle : MonoBehaviour {
             playSound(playAudio);
             flurryEvent(nameScene);
 			
-            float floatWideX = iObject.transform.position.x;
             Vector3 tempPos = flashObject.transform.position;
-            tempPos.x = floatWideX;
+            tempPos.x = iObject.transform.position.x;
             flashObject.transform.position = tempPos;
 			
-            float floatWideY = iObject.transform.position.y;
             Vector3 tempPosY = flashObject.transform.position;
-            tempPosY.y = floatWideY;
+            tempPosY.y = iObject.transform.position.y;
             flashObject.transform.position = tempPosY;
 			
             flashSprite.PlayAnim("flash");
