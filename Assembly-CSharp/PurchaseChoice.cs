@@ -5,7 +5,7 @@ using UnityEngine;
 /// chosenPurchase is static, so every instance and scene shares one value.
 /// </summary>
 [System.Serializable]
-public class b : MonoBehaviour 
+public class PurchaseChoice : MonoBehaviour 
 {
 	[System.NonSerialized]
 	public static int chosenPurchase;
